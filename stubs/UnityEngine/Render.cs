@@ -49,12 +49,23 @@ namespace UnityEngine
         public Material material = new Material();
     }
 
-    public class ParticleSystem : Component
+    /// <summary>Counts what it emits; with autodestruct its object goes once its duration has passed, as a finished
+    /// one-shot effect does.</summary>
+    public class ParticleSystem : MonoBehaviour
     {
+        public float duration = 1;
+        public bool autodestruct;
+        float age;
         public int particleCount { get; private set; }
         public bool isStopped { get; private set; }
         public void Stop() { isStopped = true; }
         public void Emit(int count) { particleCount += count; }
+
+        void Update()
+        {
+            age += Time.deltaTime;
+            if (autodestruct && age >= duration) Destroy(gameObject);
+        }
     }
 
     public static class Gizmos
