@@ -85,7 +85,9 @@ public static class Host
                     Engine.Output(i + " " + GUI.controls[i].kind + " " + GUI.controls[i].label.Replace("\n", " ") + " " + GUI.controls[i].rect);
                 break;
             case "guitap":
-                Rect r = GUI.controls[int.Parse(a[1])].rect;
+                int n = int.Parse(a[1]);
+                if (n >= GUI.controls.Count) { Engine.Output("no control " + n); break; }
+                Rect r = GUI.controls[n].rect;
                 Tap(new Vector3(r.x + r.width / 2, Screen.height - (r.y + r.height / 2), 0));
                 break;
             case "show": Engine.Output(Show(line.Trim().Substring(4).Trim())); break;

@@ -44,6 +44,7 @@ public static class Scenes
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
         go.transform.localPosition = new Vector3(x, y, z);
+        go.transform.localScale = new Vector3(1, 1, 1);
         return go;
     }
 

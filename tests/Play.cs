@@ -22,9 +22,19 @@ public class Play
         return this;
     }
 
+    /// <summary>Runs frames until that line is printed (at most the given seconds); true if it was.</summary>
+    public bool Until(string line, float seconds = 60)
+    {
+        for (float t = 0; t < seconds && !Saw(line); t += 0.02f) Host.Command("wait 0.02");
+        return Saw(line);
+    }
+
     public bool Saw(string line) { return Lines.Contains(line); }
     public int Count(string line) { return Lines.FindAll(l => l == line).Count; }
     public string Show(string name) { return Host.Show(name); }
     public ManData Data { get { return GameObject.FindGameObjectWithTag("data").GetComponent<ManData>(); } }
     public float Alpha(string name) { return GameObject.Find(name).renderer.material.color.a; }
+    public Vector3 Pos(string name) { return (GameObject.Find(name) ?? Engine.All().Find(g => g.name == name)).transform.position; }
+    public string Sprite(string name) { return Show(name).Split("sprite=")[1].Split(' ')[0]; }
+    public string[] Gui() { return GUI.controls.ConvertAll(c => c.label).ToArray(); }
 }
