@@ -361,9 +361,9 @@ public static class Scenes
         GameObject layouts = Obj("PosList", 0, 0, 0);
         for (int i = 0; i < 13; i++)
         {
-            GameObject spot = Obj("Pos" + i, 0.4f + 0.8f * (i % 3), Y, 1.2f + 0.3f * (i % 4), layouts.transform);
+            GameObject spot = Obj("Pos" + i, 0.4f + 0.8f * (i % 3), Y, 0.9f + 0.1f * i, layouts.transform);
             for (int k = 0; k <= i % 3; k++)
-                Obj("Obst" + k, 0.2f + (0.5f * k + 0.37f * i) % 2.0f, Y, 3.4f + 0.4f * k, spot.transform);
+                Obj("Obst" + k, 0.2f + (0.6f * k + 0.37f * i) % 2.0f, Y, 3.4f + 0.4f * k, spot.transform);
             sc.PosList.Add(spot.transform);
         }
     }
