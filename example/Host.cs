@@ -71,7 +71,7 @@ public static class Host
             case "wait": Frames((int)Math.Round(Num(a[1]) / Time.deltaTime)); break;
             case "tap": if (Point(a, out p)) Tap(p); break;
             case "touch": if (Point(a, out p)) { Input.Pointer(p.x, p.y, true); Frames(1); } break;
-            case "move": Input.Pointer(Num(a[1]), Num(a[2]), true); Frames(1); break;
+            case "move": Input.Pointer(Num(a[1]), Num(a[2]), Input.touchCount > 0); Frames(1); break;
             case "lift": Input.Pointer(Input.mousePosition.x, Input.mousePosition.y, false); Frames(1); break;
             case "key":
                 KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1]);
