@@ -401,9 +401,14 @@ public static class Scenes
     {
         Data().Goalcount = 2;
         CreateGame cg = Match();
-        cg.PlayerObj = Paddle<movePlayer>("Player", "pltex2", 0);
-        cg.AiObj = Paddle<moveAI>("AI", "Aitex2", 0);
+        // These paddles strike by their own raycasts, not by contact.
+        cg.PlayerObj = Engine.Prefab("Player");
+        cg.PlayerObj.AddComponent<movePlayer>();
+        Glow(Obj("pltex2", 0, 0, 0, cg.PlayerObj.transform));
+        cg.AiObj = Engine.Prefab("AI");
+        cg.AiObj.AddComponent<moveAI>();
         cg.AiObj.AddComponent<Rigidbody>().isKinematic = true;
+        Glow(Obj("Aitex2", 0, 0, 0, cg.AiObj.transform));
         singlePlayerMenager spm = Obj("SinglePlayer", 0, 0, 0).AddComponent<singlePlayerMenager>();
         spm.PlayerPrefab = cg.PlayerObj;
         spm.AIPrefab = cg.AiObj;

@@ -66,7 +66,6 @@ public class ShootTests
 
         Assert.Equal("sound failed2", Shot(p, AtOwnGoal));
         Assert.Equal("r_fail", p.Sprite("Result2"));
-        Assert.True(GameObject.Find("PlayerShoot"));
         Assert.Equal("sound failed2", Shot(p, Sideways));
         Assert.Equal("r_fail", p.Sprite("Result3"));
         Assert.Equal("sound combo5", Shot(p, AtGoal));

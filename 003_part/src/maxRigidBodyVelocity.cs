@@ -74,9 +74,9 @@ public class maxRigidBodyVelocity : MonoBehaviour
 		// A goal is reported to the game only during play, with this puck's type and which goal it
 		// entered.
 		if( other.collider.gameObject.name =="GOALai")
-		gamedata.IntoHole(type,false);
+		{ AiP = true; gamedata.IntoHole(type,false); }
 		if(other.collider.gameObject.name =="GOALplayer")
-		gamedata.IntoHole(type,true);
+		{ PlayerP = true; gamedata.IntoHole(type,true); }
 		}
 	}
 }

@@ -108,7 +108,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Lays controls out top-down from the screen's corner, side by side inside a horizontal group.</summary>
+    /// <summary>Lays controls out top-down from the screen's corner, side by side (at most half the screen each) inside a
+    /// horizontal group.</summary>
     public static class GUILayout
     {
         static float x, y, rowHeight;
@@ -121,7 +122,7 @@ namespace UnityEngine
             string[] lines = text.Split('\n');
             int longest = 0;
             foreach (string l in lines) longest = Math.Max(longest, l.Length);
-            Rect r = new Rect(x, y, Math.Min(Screen.width, 7 * longest + 8), 20 * lines.Length + 2);
+            Rect r = new Rect(x, y, Math.Min(Screen.width / (horizontal ? 2 : 1), 7 * longest + 8), 20 * lines.Length + 2);
             if (horizontal) { x += r.width; rowHeight = Math.Max(rowHeight, r.height); }
             else y += r.height;
             return r;
