@@ -137,7 +137,6 @@ namespace UnityEngine
         public Camera camera { get { return go.camera; } }
         public Collider collider { get { return go.collider; } }
         public GUIText guiText { get { return go.guiText; } }
-        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

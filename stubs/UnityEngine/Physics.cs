@@ -13,12 +13,11 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         public bool isKinematic;
         public float drag;
-        public float mass = 1;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) return;
-            velocity = velocity + force * (mode == ForceMode.Impulse ? 1 : Time.deltaTime) / mass;
+            velocity = velocity + force * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
         }
         /// <summary>Bodies here never sleep, so there is nothing to wake.</summary>
         public void WakeUp() { }
@@ -56,7 +55,6 @@ namespace UnityEngine
         public Vector3 point;
         /// <summary>Points from the other collider toward this one.</summary>
         public Vector3 normal;
-        public Collider thisCollider;
         public Collider otherCollider;
     }
 
@@ -65,14 +63,12 @@ namespace UnityEngine
         public Collider collider;
         public ContactPoint[] contacts;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -137,7 +133,7 @@ namespace UnityEngine
                         if (mb) Separate(b.attachedRigidbody, -c.normal, depth * share);
                     }
                     if (!touching.Add(key)) continue;
-                    ContactPoint other = new ContactPoint { point = c.point, normal = -c.normal, thisCollider = b, otherCollider = a };
+                    ContactPoint other = new ContactPoint { point = c.point, normal = -c.normal, otherCollider = a };
                     if (trigger)
                     {
                         a.gameObject.SendMessage("OnTriggerEnter", b);
@@ -161,12 +157,12 @@ namespace UnityEngine
         /// <summary>The contact as seen from a: its normal points from b toward a.</summary>
         static bool Overlap(Collider a, Collider b, out ContactPoint c, out float depth)
         {
-            c = new ContactPoint { thisCollider = a, otherCollider = b };
+            c = new ContactPoint { otherCollider = b };
             depth = 0;
             if (a is BoxCollider && b is SphereCollider)
             {
                 bool hit = Overlap(b, a, out c, out depth);
-                c = new ContactPoint { point = c.point, normal = -c.normal, thisCollider = a, otherCollider = b };
+                c = new ContactPoint { point = c.point, normal = -c.normal, otherCollider = b };
                 return hit;
             }
             if (!(a is SphereCollider sa)) return false;
@@ -218,7 +214,7 @@ namespace UnityEngine
                 if (Cast(col, ray.origin, ray.direction, out t) && t <= best)
                 {
                     best = t;
-                    hitInfo = new RaycastHit { collider = col, distance = t, point = ray.origin + ray.direction * t };
+                    hitInfo = new RaycastHit { collider = col, point = ray.origin + ray.direction * t };
                 }
             }
             return hitInfo.collider != null;

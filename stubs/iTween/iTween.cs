@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeOutExpo, easeInOutExpo, easeInOutBack }
+    public enum EaseType { linear, easeOutExpo, easeInOutExpo }
 
     string kind, oncomplete;
     GameObject oncompletetarget;
