@@ -88,6 +88,11 @@ public class MatchTests
         Assert.Equal("s_goal_computer", p.Sprite("GameResult"));
         Assert.Equal(new Vector3(0.7f, -0.6114149f, 3.7f), p.Pos("Sphere"));
         Assert.Equal(new Vector3(1.7f, -0.6114149f, 1.2f), p.Pos("Sphere2"));
+
+        // A resume after one puck is in leaves that puck out of play.
+        p = Menu("ClassicGame", "TwoPuck", "EasyGame").Do("wait 2", "touch 176.0 124.2", "move 172.3 166.7", "move 20 60", "lift", "wait 3");
+        p.Do("tap PauseBut", "wait 0.1", "guitap 2", "wait 1.7");
+        Assert.False(GameObject.Find("Sphere"));
     }
 
     [Fact]

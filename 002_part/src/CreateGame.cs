@@ -247,8 +247,8 @@ public class CreateGame : MonoBehaviour
 
           // Spawn points for the player and computer objects. AddPlayGoal, AddAiGoal and IntoHole
           // reset to the same coordinates after each goal.
-          Instantiate(PlayerObj, new Vector3(1.20173f, -0.6114149f, 0.06867553f), Quaternion.identity);
-          Instantiate(AiObj, new Vector3(1.20173f, -0.6114149f, 4.753047f), Quaternion.identity);
+          PlayerObj = (GameObject)Instantiate(PlayerObj, new Vector3(1.20173f, -0.6114149f, 0.06867553f), Quaternion.identity);
+          AiObj = (GameObject)Instantiate(AiObj, new Vector3(1.20173f, -0.6114149f, 4.753047f), Quaternion.identity);
 
           // Goalcount is the number of balls in play. With 1, Sphere2 is switched off entirely.
           if(MD.Goalcount == 1)
@@ -411,7 +411,8 @@ public class CreateGame : MonoBehaviour
 
      /// <summary>
      /// Shows "s_countdown3" and resets the countdown, then reactivates the balls the current ball
-     /// count needs. It is used by every restart: new match, after a goal, and after resume.
+     /// count needs. It is used by every restart: new match, after a goal, and after resume; a
+     /// resume leaves a ball that has already scored in the two-ball game out of play.
      /// </summary>
      public void StartTime()
      {
@@ -426,7 +427,7 @@ public class CreateGame : MonoBehaviour
                ActiveObjectWithParent(Sphere2, false);
                ActiveObjectWithParent(Sphere1, true);
           }
-          else if(MD.Goalcount == 2)
+          else if(MD.Goalcount == 2 && !bPause)
           {
                ActiveObjectWithParent(Sphere2, true);
                ActiveObjectWithParent(Sphere1, true);
