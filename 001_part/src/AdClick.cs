@@ -112,6 +112,7 @@ public class AdClick : MonoBehaviour {
 						
 					}else
 					{
+						downname=string.Empty;
 						exSprite sp = GetComponent(typeof(exSprite)) as exSprite;
 						if(sp.scale.x>1.0f)
 						{

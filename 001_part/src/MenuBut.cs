@@ -30,7 +30,7 @@ public class MenuBut : MonoBehaviour
         if (MD == null)
         {
             GameObject Dater = GameObject.FindGameObjectWithTag("data");
-            MD = (ManData)Dater.GetComponent(typeof(ManData));
+            if (Dater != null) MD = (ManData)Dater.GetComponent(typeof(ManData));
         }
         if (MD == null) return;
         if (Input.GetMouseButtonDown(0))
