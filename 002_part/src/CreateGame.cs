@@ -17,7 +17,7 @@ public class CreateGame : MonoBehaviour
      /// Number of goals that ends a match. The first side to reach it wins in the goal modes, and
      /// mode 1 counts as a win only when PlayNum reaches it.
      /// </summary>
-     private int MaxName = 5;
+     private int MaxGoal = 5;
 	 /// <summary>
 	 /// Seconds left in the timed mode (GameMode 2). Reset to 60 in Start and ReplayGame.
 	 /// </summary>
@@ -516,9 +516,9 @@ public class CreateGame : MonoBehaviour
 
           if(MD.GameMode == 1)
           {
-               // In mode 1 a win means the player reached MaxName goals. A computer victory leaves
+               // In mode 1 a win means the player reached MaxGoal goals. A computer victory leaves
                // PlayNum below it.
-               if(PlayNum >= MaxName)
+               if(PlayNum >= MaxGoal)
                {
 			MD.PlaySource("sucesssd", false,1);
 			isWin = true;
@@ -587,21 +587,21 @@ public class CreateGame : MonoBehaviour
 	  // balls gives 6 + 5 = 11. A difficulty string not listed adds nothing.
 	  int modeindex = (MD.GameMode - 1)*6;
 
-	string jobdiff = PlayerPrefs.GetString ("difficult", "easy");
+	string sd = PlayerPrefs.GetString ("difficult", "easy");
 
-	if( jobdiff.Equals ("easy")) {
+	if( sd.Equals ("easy")) {
 		if( MD.Goalcount == 1 )
  			modeindex += 0;
 		else if (MD.Goalcount == 2 )
 			modeindex += 3;
 	} 
 
-	if (jobdiff.Equals ("medium")) {
+	if (sd.Equals ("medium")) {
 		if(MD.Goalcount == 1 )
 			modeindex += 1;
 		else if(MD.Goalcount == 2 )
 			modeindex += 4;
-	} else if( jobdiff.Equals ("hard")) {
+	} else if( sd.Equals ("hard")) {
 		if(MD.Goalcount == 1 )
 			modeindex += 2;
 		else if(MD.Goalcount == 2 )
@@ -947,21 +947,21 @@ public class CreateGame : MonoBehaviour
 
      public void PlayerGlow()
      {
-          GameObject childobj = (GameObject)GameObject.Find("pltex2");
+          GameObject childobj = GameObject.Find("pltex2");
           itfade glowfade = (itfade)childobj.GetComponent(typeof(itfade));
           glowfade.StartGlow();
      }
 
      public void AiGlow()
      {
-          GameObject childobj = (GameObject)GameObject.Find("Aitex2");
+          GameObject childobj = GameObject.Find("Aitex2");
           itfade glowfade = (itfade)childobj.GetComponent(typeof(itfade));
           glowfade.StartGlow();
      }
 
      /// <summary>
      /// Handles a ball falling in a hole. type says which ball (1 or 2) and Success says whether
-     /// the player scored. A goal that reaches MaxName ends the match; any other goal shows the
+     /// the player scored. A goal that reaches MaxGoal ends the match; any other goal shows the
      /// banner and re-serves.
      /// </summary>
      public void IntoHole(int type, bool Success)
@@ -972,7 +972,7 @@ public class CreateGame : MonoBehaviour
                {
                     AddPlayGoal();
                     
-                    if(PlayNum < MaxName)
+                    if(PlayNum < MaxGoal)
                     {
                          // State 1 stops the clock during the banner. ReStartGame returns to state
                          // -1 afterwards.
@@ -1011,7 +1011,7 @@ public class CreateGame : MonoBehaviour
                {
                     AddAiGoal();
                     
-                    if(AiNum < MaxName)
+                    if(AiNum < MaxGoal)
                     {
                          GameState = 1;
                          
@@ -1056,7 +1056,7 @@ public class CreateGame : MonoBehaviour
                          // is also gone.
                          ActiveObjectWithParent(Sphere1, false);
                          
-                         if(PlayNum < MaxName)
+                         if(PlayNum < MaxGoal)
                          {
                               // While the other ball is still in play, nothing is reset: the match
                               // continues with one ball until it also scores.
@@ -1108,7 +1108,7 @@ public class CreateGame : MonoBehaviour
                          }
                          else
                          {
-                              // Reaching MaxName ends the match even while the other ball is still
+                              // Reaching MaxGoal ends the match even while the other ball is still
                               // rolling. GameOVer freezes any ball still active.
                               GameOVer(true);
                          }
@@ -1125,7 +1125,7 @@ public class CreateGame : MonoBehaviour
                          Num1exs.SetSprite (Num1exs.atlas, Num1exs.atlas.GetIndexByName("nums1_"+AiNum), false);
                          ActiveObjectWithParent(Sphere1, false);
                          
-                         if(AiNum < MaxName)
+                         if(AiNum < MaxGoal)
                          {
                               if(!Sphere2.active)
                               {
@@ -1188,7 +1188,7 @@ public class CreateGame : MonoBehaviour
                          Num2exs.SetSprite (Num2exs.atlas, Num1exs.atlas.GetIndexByName("nums1_"+PlayNum), false);
                          ActiveObjectWithParent(Sphere2, false);
                          
-                         if(PlayNum < MaxName)
+                         if(PlayNum < MaxGoal)
                          {
                               if(!Sphere1.active)
                               {
@@ -1247,7 +1247,7 @@ public class CreateGame : MonoBehaviour
                          Num1exs.SetSprite (Num1exs.atlas, Num1exs.atlas.GetIndexByName("nums1_"+AiNum), false);
                          ActiveObjectWithParent(Sphere2, false);
                          
-                         if(AiNum < MaxName)
+                         if(AiNum < MaxGoal)
                          {
                               if(!Sphere1.active)
                               {
