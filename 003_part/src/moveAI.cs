@@ -47,25 +47,25 @@ public class moveAI : MonoBehaviour
 			// scaled x; nearer, it follows the puck, and past the limit it waits at the centre.
 			if(other.transform.position.z < 2.501352f)
 			{
-				Vector3 bla = new Vector3(0.7197867f+other.transform.position.x*0.7819729f/1.87f, transform.position.y, 4.753047f);
+				Vector3 target = new Vector3(0.7197867f+other.transform.position.x*0.7819729f/1.87f, transform.position.y, 4.753047f);
 
 				// Lerp with speed times frame time makes a higher level close the gap faster; the
 				// factor can go above one on long frames.
-				transform.position = Vector3.Lerp(transform.position,bla , speed *Time.deltaTime);
+				transform.position = Vector3.Lerp(transform.position,target , speed *Time.deltaTime);
 			}
 			else
 			{
 				if(other.transform.position.z<=4.687748f)
 				{
-				Vector3 bla = new Vector3(other.transform.position.x, transform.position.y, other.transform.position.z);
+				Vector3 target = new Vector3(other.transform.position.x, transform.position.y, other.transform.position.z);
 
-				transform.position = Vector3.Lerp(transform.position,bla , speed *Time.deltaTime);
+				transform.position = Vector3.Lerp(transform.position,target , speed *Time.deltaTime);
 				}
 				else
 				{
-				Vector3 bla = new Vector3(1.20173f, transform.position.y, 4.687748f);
+				Vector3 target = new Vector3(1.20173f, transform.position.y, 4.687748f);
 
-				transform.position = Vector3.Lerp(transform.position,bla , speed *Time.deltaTime);
+				transform.position = Vector3.Lerp(transform.position,target , speed *Time.deltaTime);
 				}
 				
 			}
