@@ -50,11 +50,11 @@ public class ManageAchItem : MonoBehaviour {
 		for(int i=1;i<15;++i)
 		{
 			GameObject go1=Instantiate(ItemPre) as GameObject;
-			AchivSet ach=(AchivSet)go1.GetComponent(typeof(AchivSet)) as AchivSet;
+			AchivSet ach=(AchivSet)go1.GetComponent(typeof(AchivSet));
 			ach.SetIndex(i);
 			//设置图片
 			string natempname=MD.GetAchNameByIndex(i);
-			exSprite spr =go1.GetComponent<exSprite>() as exSprite;
+			exSprite spr =go1.GetComponent<exSprite>();
 			var newid = spr.atlas.GetIndexByName(natempname);
 			if (newid != spr.index)
 			{

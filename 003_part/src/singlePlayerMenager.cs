@@ -67,8 +67,8 @@ public class singlePlayerMenager : MonoBehaviour
 
 		if(inst==true) 
 		{
-			GameObject mi = (GameObject)Instantiate(PlayerPrefab,new Vector3(1.20173f  ,-0.6184071f, 0.3f),Quaternion.identity);
-			GameObject mf = (GameObject)Instantiate(AIPrefab,new Vector3(1.20173f ,-0.6184071f, 4.72928f),Quaternion.identity);
+			Instantiate(PlayerPrefab,new Vector3(1.20173f  ,-0.6184071f, 0.3f),Quaternion.identity);
+			Instantiate(AIPrefab,new Vector3(1.20173f ,-0.6184071f, 4.72928f),Quaternion.identity);
 			inst = false;
 		}
 	}
